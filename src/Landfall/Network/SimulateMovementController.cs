@@ -9,7 +9,7 @@ namespace Landfall.Network
     /// </summary>
     public class SimulateMovementController : MonoBehaviour
     {
-        readonly int MSG_PER_SECOND;
+        readonly int MSG_PER_SECOND = 10;
         float m_SendRate;
         float m_Counter;
 
@@ -27,8 +27,7 @@ namespace Landfall.Network
 
         void Awake()
         {
-            // MSG_PER_SECOND is readonly and never assigned here, so it stays 0 and this division
-            // yields float infinity rather than throwing.
+            // One interval between messages: 0.1 s at 10 messages a second.
             m_SendRate = 1f / MSG_PER_SECOND;
             // Replaces the static LocalPlayer on every Awake, so only the last awakened instance's
             // player is reachable.
@@ -57,8 +56,6 @@ namespace Landfall.Network
         void TickSendCounter()
         {
             m_Counter += Time.deltaTime;
-            // With an infinite m_SendRate this comparison is never true, so SendUpdates never
-            // runs.
             if (m_Counter >= m_SendRate)
             {
                 ResetCounter();

@@ -14,7 +14,7 @@ namespace Landfall.Network
         /// </summary>
         float TimeOfLastPackage = 0;
         /// <summary>
-        /// Never assigned here, so ShowDebug and HideDebug throw until it is set.
+        /// The bound player object, which ShowDebug and HideDebug show and hide.
         /// </summary>
         GameObject m_DebugObject;
 
@@ -113,6 +113,7 @@ namespace Landfall.Network
         public override void UpdateObject(GameObject playerObject)
         {
             PlayerObject = playerObject;
+            m_DebugObject = playerObject;
             NetworkPlayerHandler = PlayerObject.FetchComponent<NetworkPlayer>();
             // Requires a Hip component under the player object; without one this throws.
             PlayerHip = PlayerObject.GetComponentInChildren<Hip>().transform;
