@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Landfall.Network
 {
@@ -21,11 +22,12 @@ namespace Landfall.Network
         }
 
         /// <summary>
-        /// The constructor ignores msgBody, so Message stays null and Life starts at 0.
+        /// A message lives for the given seconds.
         /// </summary>
-        public FeedMessage(string msgBody)
+        public FeedMessage(string msgBody, float life)
         {
-            
+            Message = msgBody;
+            Life = life;
         }
 
         /// <summary>
@@ -70,8 +72,6 @@ namespace Landfall.Network
 
                 msg.Tick(Time.deltaTime);
 
-                // New messages start with Life 0, so each is removed on the first tick after it is
-                // added.
                 if (msg.Life <= 0)
                 {
                     RemoveMessage(msg);
@@ -90,16 +90,24 @@ namespace Landfall.Network
 
         public void AddMessage(string newMsg)
         {
-            FeedMessage msg = new FeedMessage(newMsg);
+            FeedMessage msg = new FeedMessage(newMsg, FEED_MSG_LIFE);
             m_FeedMessages.Add(msg);
             FeedUpdated();
         }
 
+        /// <summary>
+        /// Shows the live messages, oldest first, one to a child of the grid, and hides the rest.
+        /// </summary>
         void FeedUpdated()
         {
-            // The loop body is empty, so each call only walks the list.
-            foreach (var msg in m_FeedMessages)
+            for (int i = 0; i < m_FeedGrid.childCount; i++)
             {
+                GameObject row = m_FeedGrid.GetChild(i).gameObject;
+                row.SetActive(i < m_FeedMessages.Count);
+                if (i < m_FeedMessages.Count)
+                {
+                    row.GetComponentInChildren<Text>().text = m_FeedMessages[i].Message;
+                }
             }
         }
     }
