@@ -28,8 +28,9 @@ public class Inventory : MonoBehaviour
     /// </summary>
     public int RemoveItem(int itemIndex, int amount, Pickup.EquipSlots equipSlot)
     {
-        int taken = Math.Min(amount, HowManyExistsInInventoryOfType(itemIndex));
-        m_Items[itemIndex] = HowManyExistsInInventoryOfType(itemIndex) - taken;
+        int carried = HowManyExistsInInventoryOfType(itemIndex);
+        int taken = Math.Min(amount, carried);
+        m_Items[itemIndex] = carried - taken;
         return taken;
     }
 
