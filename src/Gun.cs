@@ -380,7 +380,7 @@ public class Gun : TABGWeapon
             {
                 ce.enabled = true;
 
-                if (m_NetworkOwner != null)
+                if (m_NetworkOwner != null && !ammo.GetComponent<NetworkOwner>())
                 {
                     m_NetworkOwner = m_holdableObject.m_player.GetComponent<NetworkPlayer>();
 

@@ -78,9 +78,11 @@ public class NetworkTests : SceneTest
         client.TakeDamage(1, 40f);
         Assert.Equal(40f, car.GetComponentsInChildren<Damagable>()[1].health);
         Assert.Contains("Cant find car part with index: 9", Logged(() => client.TakeDamage(9, 1f)));
-        GameObject respawned = CarWith("Wheel", "Door");
+        client.TakeDamage(2, 20f);
+        GameObject respawned = CarWith("Wheel", "Door", "Roof");
         Logged(() => client.UpdateVisualCar(respawned.GetComponent<Car>()));
         Assert.Equal(40f, respawned.GetComponentsInChildren<Damagable>()[1].health);
+        Assert.Equal(20f, respawned.GetComponentsInChildren<Damagable>()[2].health);
     }
 
     [Fact]

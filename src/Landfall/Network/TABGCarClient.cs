@@ -146,8 +146,7 @@ namespace Landfall.Network
             {
                 var currentDamagePart = m_DamageParts[i];
                 var d = CarReference.ApplyNetworkDamagable(currentDamagePart.PartIndex, currentDamagePart.PartHealth, currentDamagePart.PartName, CarIndex, PartDamageAction);
-                // Logs the miss but still stores the null, so a later TakeDamage for this part
-                // throws.
+                // Logs the miss and stores the null; TakeDamage then keeps only the health.
                 if (d == null)
                 {  Debug.LogError("Cant find carPart with Name: " + currentDamagePart.PartName);}
                 
@@ -182,8 +181,8 @@ namespace Landfall.Network
         }
 
         /// <summary>
-        /// Unknown indices are logged and ignored. A known part with no bound Damagable throws
-        /// after its health has already been stored.
+        /// Unknown indices are logged and ignored. A known part with no bound Damagable keeps the
+        /// health, which the next UpdateVisualCar applies.
         /// </summary>
         public void TakeDamage(byte partIndex, float newPartHealth)
         {
@@ -194,7 +193,10 @@ namespace Landfall.Network
                 return;
             }
             p.UpdatePartHealth(newPartHealth);
-            p.DamageObject.NetworkDamage(newPartHealth);
+            if (p.DamageObject != null)
+            {
+                p.DamageObject.NetworkDamage(newPartHealth);
+            }
         }
 
     }
