@@ -469,22 +469,22 @@ public class Gun : TABGWeapon
                 hits[i].gunThatShotMe = transform;
                 hits[i].SetOwnership(isControlled);
 
-                RaycastTrail test1 = hits[i].GetComponent<RaycastTrail>();
-                if (test1)
+                RaycastTrail raycastTrail = hits[i].GetComponent<RaycastTrail>();
+                if (raycastTrail)
                 {
-                    test1.mask = 132005887;
+                    raycastTrail.mask = 132005887;
                 }
 
-                BouncyRayCastTrail test2 = hits[i].GetComponent<BouncyRayCastTrail>();
-                if (test2)
+                BouncyRayCastTrail bouncyTrail = hits[i].GetComponent<BouncyRayCastTrail>();
+                if (bouncyTrail)
                 {
-                    test2.mask = 132005887;
+                    bouncyTrail.mask = 132005887;
                 }
 
-                RaycastAllTrail test3 = hits[i].GetComponent<RaycastAllTrail>();
-                if (test3)
+                RaycastAllTrail allTrail = hits[i].GetComponent<RaycastAllTrail>();
+                if (allTrail)
                 {
-                    test3.mask = 132005887;
+                    allTrail.mask = 132005887;
                 }
             }
 

@@ -76,35 +76,35 @@ namespace Landfall.Network
         {
             // Builds a bit mask with one bit per active movement flag, so several can be set at
             // once.
-            Vector3 m_Movement = m_InputHandler.inputMovementDirection;
-            byte m_MovementType = 0;
+            Vector3 movement = m_InputHandler.inputMovementDirection;
+            byte movementType = 0;
             if (m_InputHandler.isWalkingForward)
             {
-                m_MovementType = m_MovementType.SetBit((byte)MovementType.Forward);
+                movementType = movementType.SetBit((byte)MovementType.Forward);
                 Debug.Log("isWalkingForward");
             }
             if (m_InputHandler.isWalkingBackward)
             {
-                m_MovementType = m_MovementType.SetBit((byte)MovementType.Backward);
+                movementType = movementType.SetBit((byte)MovementType.Backward);
                 Debug.Log("isWalkingBackward");
             }
             if (m_InputHandler.isStrafing)
             {
-                m_MovementType = m_MovementType.SetBit((byte)MovementType.Straif);
+                movementType = movementType.SetBit((byte)MovementType.Straif);
                 Debug.Log("isStrafing");
             }
             if (m_InputHandler.isSpringting)
             {
-                m_MovementType = m_MovementType.SetBit((byte)MovementType.Sprinting);
+                movementType = movementType.SetBit((byte)MovementType.Sprinting);
                 Debug.Log("isSpringting");
             }
             if (m_InputHandler.isCrouching)
             {
-                m_MovementType = m_MovementType.SetBit((byte)MovementType.Crouching);
+                movementType = movementType.SetBit((byte)MovementType.Crouching);
                 Debug.Log("isCrouching");
             }
-            LocalPlayer.UpdateMovementDirection(m_Movement);
-            LocalPlayer.UpdateMovementType(m_MovementType);
+            LocalPlayer.UpdateMovementDirection(movement);
+            LocalPlayer.UpdateMovementType(movementType);
             // The fixed offset of 5 on X and Z keeps the simulated position apart from the real
             // hip.
             LocalPlayer.UpdatePosition((m_Hip.position + m_Offset));
